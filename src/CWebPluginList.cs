@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Data;
+
+using Core.Service.Plugin;
+using ShareDataType.Interface;
+
+namespace Maps
+{
+	/// <summary>
+	/// Loads the agent's web links from the database and lays one CPurposeListCtrl per link on the
+	/// panel; WebPanel, DBClient and WebBrows must be set before CreatePurpose.
+	/// </summary>
+	public class CWebPluginList
+	{
+		private ArrayList PurposeLst;
+		private Panel PnlPurpose;
+		private ShareDataType.Interface.IServiceClient Client;
+		private AxSHDocVw.AxWebBrowser WebBrowser;
+		public CWebPluginList()
+		{			
+			PurposeLst = new ArrayList();			
+		}
+		#region 执行sql语句
+		private DataSet OpenSQL(string SQLStr)
+		{
+			DataSet myTempDataSet = null;
+            string strError = "";
+            myTempDataSet = Client.DataBaseOpa.ExecuteDataSet(SQLStr, ref strError);
+            return myTempDataSet;
+		}
+		#endregion
+		/// <summary>
+		/// Doubles single quotes so a value can sit inside a quoted SQL literal; null stays null.
+		/// </summary>
+		private static string QuoteSql(string Value)
+		{
+			if(Value==null) return null;
+			return Value.Replace("'", "''");
+		}
+		/// <summary>
+		/// Agent to area code to location id; only the first row of each query is used, and an
+		/// empty string means no match at either step.
+		/// </summary>
+		public string GetLocationID(string AgentID)
+		{
+			DataSet Ds;
+			string SqlStr = " select a.AgentID,b.areacode from TBL_AGENTSKILLINFO a, TBL_AreaGroupSkill b where a.skillid=b.groupid and a.agentid='"+QuoteSql(AgentID)+"'";
+			
+			Ds = OpenSQL(SqlStr);
+			if(Ds.Tables[0].Rows.Count<=0) return string.Empty;
+			string areacode = Ds.Tables[0].Rows[0]["areacode"].ToString();
+			SqlStr = "select location_oid from v_export_domain where area_code = '"+QuoteSql(areacode)+"'";
+			Ds = OpenSQL(SqlStr);
+			if(Ds.Tables[0].Rows.Count<=0) return string.Empty;
+			return Ds.Tables[0].Rows[0]["location_oid"].ToString();
+		}
+		private ArrayList GetWebList()
+		{
+			string SqlStr;
+			ArrayList LstData = new ArrayList();
+			string AgentID = (string)PlugInService.GetService().CommonData["AgentID"];
+			string locationid = GetLocationID(AgentID);
+		
+			if(locationid=="") return LstData;
+			// Only the first four characters of the location id are matched, so a location id
+			// shorter than four characters throws here.
+			SqlStr = "select * from ccoms_webplugin where flag='1' and locationid='"+QuoteSql(locationid.Substring(0,4))+"'";
+			DataSet Ds = OpenSQL(SqlStr);
+			if( Ds!=null)
+			{
+				if (Ds.Tables[0].Rows.Count <=0 ) return LstData;
+				// Each entry is "WEBDESC;URL"; CreatePurpose splits on ';', so a description
+				// containing ';' shifts the URL.
+				foreach(DataRow row in Ds.Tables[0].Rows)
+					LstData.Add(row["WEBDESC"].ToString()+";"+row["URL"].ToString());
+			}
+         
+			return LstData;
+		}
+		public void CreatePurpose()
+		{
+			PurposeLst = GetWebList();
+			// Old link controls are removed first so repeated calls do not pile up duplicates.
+			PnlPurpose.Controls.Clear();
+			Point Pt = new Point(0, 0);
+			CPurposeListCtrl PurposeCtrl=null;
+			int i = 0;
+			foreach(string strProid in PurposeLst)
+			{
+				PurposeCtrl = new CPurposeListCtrl();
+				PurposeCtrl.WebBrows = WebBrowser;
+				PurposeCtrl.DBClient = Client;
+				string[] strArr = strProid.Split(';');
+				PurposeCtrl.PurposeLabel = strArr[0];
+				PurposeCtrl.PaperIDStr=strArr[1];
+				// Controls are stacked top to bottom, each one control height below the last; with
+				// a height of 30 the third sits at Y = 60.
+				Pt.Y = i * PurposeCtrl.Height;
+				PurposeCtrl.Location = Pt;
+				PnlPurpose.Controls.Add(PurposeCtrl);
+				++i;
+			}
+		}
+
+		public Panel WebPanel
+		{
+			get
+			{ 
+				return PnlPurpose; 
+			}
+			set
+			{ 
+				PnlPurpose = value;
+			}
+		}
+
+		public IServiceClient DBClient
+		{
+			get
+			{ 
+				return Client; 
+			}
+			set
+			{ 
+				Client = value;
+			}
+		}
+
+		public AxSHDocVw.AxWebBrowser WebBrows
+		{
+			get
+			{ 
+				return WebBrowser; 
+			}
+			set
+			{ 
+				WebBrowser = value;
+			}
+		}
+	}
+}
