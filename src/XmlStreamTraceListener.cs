@@ -200,21 +200,22 @@ namespace Maps
   
         /// <summary>
         /// The object overloads expect a MessageStructure; any other type fails the cast and is
-        /// silently dropped, possibly after a start element was already opened.
+        /// silently dropped before any element is written.
         /// </summary>
         protected void WriteTraceNode(object message, string category)   
         {  
             try   
             {  
+                MessageStructure structure = (MessageStructure)message;  
                 _writer.WriteStartElement("Message");  
                 // Unlike the string overload, no Category attribute is written when category is
                 // null.
                 if (category != null)  
                     _writer.WriteAttributeString("Category", category);  
-                _writer.WriteAttributeString("FuncName", ((MessageStructure)message).FunctionName);  
-                _writer.WriteAttributeString("ErrCode", ((MessageStructure)message).ErrCode);  
+                _writer.WriteAttributeString("FuncName", structure.FunctionName);  
+                _writer.WriteAttributeString("ErrCode", structure.ErrCode);  
                 _writer.WriteAttributeString("Time", DateTime.Now.ToString());  
-                _writer.WriteString(((MessageStructure)message).Message);  
+                _writer.WriteString(structure.Message);  
                 _writer.WriteEndElement();  
             }   
             catch   
