@@ -29,6 +29,8 @@ namespace Maps
 			DataSet myTempDataSet = null;
             string strError = "";
             myTempDataSet = Client.DataBaseOpa.ExecuteDataSet(SQLStr, ref strError);
+			// A failed query gives no data set; its error text goes to the plug-in's log.
+			if(myTempDataSet==null) new CWriteLog("Maps").WriteLog("OpenSQL", "", strError);
             return myTempDataSet;
 		}
 		#endregion
@@ -42,7 +44,7 @@ namespace Maps
 		}
 		/// <summary>
 		/// Agent to area code to location id; only the first row of each query is used, and an
-		/// empty string means no match at either step.
+		/// empty string means no match, or a failed query, at either step.
 		/// </summary>
 		public string GetLocationID(string AgentID)
 		{
@@ -50,11 +52,11 @@ namespace Maps
 			string SqlStr = " select a.AgentID,b.areacode from TBL_AGENTSKILLINFO a, TBL_AreaGroupSkill b where a.skillid=b.groupid and a.agentid='"+QuoteSql(AgentID)+"'";
 			
 			Ds = OpenSQL(SqlStr);
-			if(Ds.Tables[0].Rows.Count<=0) return string.Empty;
+			if(Ds==null || Ds.Tables[0].Rows.Count<=0) return string.Empty;
 			string areacode = Ds.Tables[0].Rows[0]["areacode"].ToString();
 			SqlStr = "select location_oid from v_export_domain where area_code = '"+QuoteSql(areacode)+"'";
 			Ds = OpenSQL(SqlStr);
-			if(Ds.Tables[0].Rows.Count<=0) return string.Empty;
+			if(Ds==null || Ds.Tables[0].Rows.Count<=0) return string.Empty;
 			return Ds.Tables[0].Rows[0]["location_oid"].ToString();
 		}
 		private ArrayList GetWebList()
@@ -72,8 +74,8 @@ namespace Maps
 			if( Ds!=null)
 			{
 				if (Ds.Tables[0].Rows.Count <=0 ) return LstData;
-				// Each entry is "WEBDESC;URL"; CreatePurpose splits on ';', so a description
-				// containing ';' shifts the URL.
+				// Each entry is "WEBDESC;URL"; CreatePurpose splits at the last ';', so a
+				// description may contain ';'.
 				foreach(DataRow row in Ds.Tables[0].Rows)
 					LstData.Add(row["WEBDESC"].ToString()+";"+row["URL"].ToString());
 			}
@@ -83,7 +85,10 @@ namespace Maps
 		public void CreatePurpose()
 		{
 			PurposeLst = GetWebList();
-			// Old link controls are removed first so repeated calls do not pile up duplicates.
+			// Old link controls are disposed and removed first so repeated calls neither leak
+			// their handles nor pile up duplicates.
+			for(int j=PnlPurpose.Controls.Count-1;j>=0;j--)
+				PnlPurpose.Controls[j].Dispose();
 			PnlPurpose.Controls.Clear();
 			Point Pt = new Point(0, 0);
 			CPurposeListCtrl PurposeCtrl=null;
@@ -93,9 +98,9 @@ namespace Maps
 				PurposeCtrl = new CPurposeListCtrl();
 				PurposeCtrl.WebBrows = WebBrowser;
 				PurposeCtrl.DBClient = Client;
-				string[] strArr = strProid.Split(';');
-				PurposeCtrl.PurposeLabel = strArr[0];
-				PurposeCtrl.PaperIDStr=strArr[1];
+				int Sep = strProid.LastIndexOf(';');
+				PurposeCtrl.PurposeLabel = strProid.Substring(0, Sep);
+				PurposeCtrl.PaperIDStr=strProid.Substring(Sep + 1);
 				// Controls are stacked top to bottom, each one control height below the last; with
 				// a height of 30 the third sits at Y = 60.
 				Pt.Y = i * PurposeCtrl.Height;

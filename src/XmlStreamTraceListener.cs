@@ -57,14 +57,12 @@ namespace Maps
         /// </summary>  
         public override void Close()   
         {  
-            // Calling Close twice throws, because the first call clears _writer.
+            // Closing a listener that was never opened, or closing it twice, does nothing.
             if (_writer != null)   
             {  
                 _writer.Close();  
                 _writer = null;  
             }  
-            else  
-                throw new InvalidOperationException();  
         }  
   
         /// <summary>  

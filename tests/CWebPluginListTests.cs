@@ -66,6 +66,20 @@ insert into ccoms_webplugin values ('4401', 'Street map', 'http://localhost/map'
 	}
 
 	[Fact]
+	public void FailedQueryIsLoggedAndGivesNoLinks()
+	{
+		string logFile = new CWriteLog("Maps").LogFileName;
+		File.Delete(logFile);
+		CWebPluginList list = ListFor("1001");
+		list.DBClient = new SqliteServiceClient(Path.GetTempFileName());
+		list.CreatePurpose();
+		Assert.Empty(Panel.Controls);
+		string log = File.ReadAllText(logFile);
+		Assert.Contains("FunctionName->OpenSQL; ErrCode->; Message->SQLite error", log);
+		Assert.Contains("no such table: TBL_AGENTSKILLINFO", log);
+	}
+
+	[Fact]
 	public void ClickOpensTheLinkInTheBrowser()
 	{
 		ListFor("1001").CreatePurpose();
