@@ -6,12 +6,12 @@ namespace Maps
 {
 	/// <summary>
 	/// One web link on the plug-in's panel: shows PurposeLabel as a link, and a click opens
-	/// PaperIDStr, the link's URL, in WebBrows.
+	/// WebURL in WebBrows.
 	/// </summary>
 	public class CPurposeListCtrl : UserControl
 	{
 		private LinkLabel LnkPurpose;
-		private string PaperID;
+		private string URL;
 		private IServiceClient Client;
 		private AxSHDocVw.AxWebBrowser WebBrowser;
 		public CPurposeListCtrl()
@@ -25,7 +25,7 @@ namespace Maps
 		private void LnkPurpose_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			object Empty = null;
-			WebBrowser.Navigate(PaperID, ref Empty, ref Empty, ref Empty, ref Empty);
+			WebBrowser.Navigate(URL, ref Empty, ref Empty, ref Empty, ref Empty);
 		}
 
 		#region 定义属性
@@ -41,15 +41,15 @@ namespace Maps
 			}
 		}
 
-		public string PaperIDStr
+		public string WebURL
 		{
 			get
 			{
-				return PaperID;
+				return URL;
 			}
 			set
 			{
-				PaperID = value;
+				URL = value;
 			}
 		}
 

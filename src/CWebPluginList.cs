@@ -93,14 +93,14 @@ namespace Maps
 			Point Pt = new Point(0, 0);
 			CPurposeListCtrl PurposeCtrl=null;
 			int i = 0;
-			foreach(string strProid in PurposeLst)
+			foreach(string strLink in PurposeLst)
 			{
 				PurposeCtrl = new CPurposeListCtrl();
 				PurposeCtrl.WebBrows = WebBrowser;
 				PurposeCtrl.DBClient = Client;
-				int Sep = strProid.LastIndexOf(';');
-				PurposeCtrl.PurposeLabel = strProid.Substring(0, Sep);
-				PurposeCtrl.PaperIDStr=strProid.Substring(Sep + 1);
+				int Sep = strLink.LastIndexOf(';');
+				PurposeCtrl.PurposeLabel = strLink.Substring(0, Sep);
+				PurposeCtrl.WebURL=strLink.Substring(Sep + 1);
 				// Controls are stacked top to bottom, each one control height below the last; with
 				// a height of 30 the third sits at Y = 60.
 				Pt.Y = i * PurposeCtrl.Height;
