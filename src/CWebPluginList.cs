@@ -26,9 +26,8 @@ namespace Maps
 		#region 执行sql语句
 		private DataSet OpenSQL(string SQLStr)
 		{
-			DataSet myTempDataSet = null;
             string strError = "";
-            myTempDataSet = Client.DataBaseOpa.ExecuteDataSet(SQLStr, ref strError);
+            DataSet myTempDataSet = Client.DataBaseOpa.ExecuteDataSet(SQLStr, ref strError);
 			// A failed query gives no data set; its error text goes to the plug-in's log.
 			if(myTempDataSet==null) new CWriteLog("Maps").WriteLog("OpenSQL", "", strError);
             return myTempDataSet;
